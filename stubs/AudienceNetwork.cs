@@ -1,0 +1,84 @@
+// Stand-in for the Facebook Audience Network SDK: only the members that AdsManager calls, under the names it
+// calls them. No network and no canned fill: a unit with an empty placement id fails to load, any other loads,
+// one second of game time after LoadAd. Dispose ends a unit.
+using System;
+using UnityEngine;
+
+namespace AudienceNetwork {
+	public enum AdPositionFb {
+		TOP,
+		BOTTOM,
+		CUSTOM
+	}
+
+	public enum FBAdSize {
+		BANNER_HEIGHT_50
+	}
+
+	public abstract class AdUnit : IDisposable {
+		protected readonly string id;
+		protected bool loaded, disposed;
+
+		protected AdUnit (string placementId) {
+			id = placementId;
+		}
+		public void Register (GameObject gameObject) {
+		}
+		protected void Load (Action didLoad, Action<string> didFail) => Engine.Schedule (1, () => {
+			if (disposed)
+				return;
+			if (string.IsNullOrEmpty (id))
+				didFail ("No fill");
+			else {
+				loaded = true;
+				didLoad ();
+			}
+		});
+		public void Dispose () {
+			disposed = true;
+			Debug.Log ($"Facebook {GetType ().Name} disposed: {id}");
+		}
+	}
+
+	public class FbInterstitialAd : AdUnit {
+		public Action InterstitialAdDidLoad, InterstitialAdWillLogImpression, InterstitialAdDidClick, interstitialAdDidClose, interstitialAdActivityDestroyed;
+		public Action<string> InterstitialAdDidFailWithError;
+
+		public FbInterstitialAd (string placementId) : base (placementId) {
+		}
+		public void LoadAd () => Load (() => InterstitialAdDidLoad?.Invoke (), error => InterstitialAdDidFailWithError?.Invoke (error));
+		// The player closes the ad at once, and its activity ends.
+		public void Show () {
+			if (!loaded || disposed)
+				return;
+			loaded = false;
+			Debug.Log ("Facebook interstitial shown: " + id);
+			InterstitialAdWillLogImpression?.Invoke ();
+			interstitialAdDidClose?.Invoke ();
+			interstitialAdActivityDestroyed?.Invoke ();
+		}
+	}
+
+	public class AdView : AdUnit {
+		public Action AdViewDidLoad, AdViewWillLogImpression, AdViewDidClick;
+		public Action<string> AdViewDidFailWithError;
+		bool seen;
+
+		public AdView (string placementId, FBAdSize size) : base (placementId) {
+		}
+		// A disposed view tests false.
+		public static implicit operator bool (AdView view) => view != null && !view.disposed;
+		public void LoadAd () => Load (() => AdViewDidLoad?.Invoke (), error => AdViewDidFailWithError?.Invoke (error));
+		public void Show (double y) => Draw ("y " + y);
+		public void Show (AdPositionFb position) => Draw (position.ToString ());
+
+		void Draw (string at) {
+			if (!loaded || disposed)
+				return;
+			Debug.Log ($"Facebook banner on screen at {at}: {id}");
+			if (!seen)
+				AdViewWillLogImpression?.Invoke ();
+			seen = true;
+		}
+	}
+}

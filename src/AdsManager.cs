@@ -306,6 +306,11 @@ public class AdsManager : MonoBehaviour
         // A new unit is requested 5 seconds later whether or not an ad was shown.
         Invoke("LoadInterstitial",5f);
     }
+    void OnDestroy()
+    {
+        OnDestroyInt();
+        OnDestroyBanner();
+    }
     void OnDestroyInt()
     {
         if (interstitialAd != null)

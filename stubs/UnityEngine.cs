@@ -114,10 +114,10 @@ namespace UnityEngine {
 				t.run ();
 		}
 
-		public static List<MonoBehaviour> Behaviours () =>
+		internal static List<MonoBehaviour> Behaviours () =>
 			Objects.Where (g => g.activeSelf).SelectMany (g => g.components).OfType<MonoBehaviour> ().ToList ();
 
-		public static void Send (Component target, string message) =>
+		internal static void Send (Component target, string message) =>
 			target.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 				?.Invoke (target, BindingFlags.DoNotWrapExceptions, null, null, null);
 

@@ -32,15 +32,26 @@ namespace GoogleMobileAds.Api {
 		}
 		public void LoadAd (AdRequest request) {
 			if (!string.IsNullOrEmpty (id))
-				Engine.Schedule (1, () => Draw (loaded = true, shown));
+				Engine.Schedule (1, () => {
+					loaded = true;
+					Draw ();
+				});
 		}
-		public void Show () => Draw (loaded, shown = true);
-		public void Hide () => Draw (loaded, shown = false);
+		public void Show () {
+			shown = true;
+			Draw ();
+		}
+		public void Hide () {
+			shown = false;
+			Draw ();
+		}
 
 		// The banner is on screen once it is both loaded and shown.
-		void Draw (bool loaded, bool shown) {
-			if (onScreen != (loaded && shown))
-				Debug.Log ((onScreen = loaded && shown) ? $"AdMob banner on screen at {position}: {id}" : "AdMob banner hidden: " + id);
+		void Draw () {
+			if (onScreen == (loaded && shown))
+				return;
+			onScreen = loaded && shown;
+			Debug.Log (onScreen ? $"AdMob banner on screen at {position}: {id}" : "AdMob banner hidden: " + id);
 		}
 	}
 

@@ -74,7 +74,7 @@ namespace UnityEngine {
 		public static readonly List<GameObject> Objects = new List<GameObject> ();
 		public static readonly HashSet<KeyCode> Held = new HashSet<KeyCode> ();
 		public static IReadOnlyDictionary<string, object> Prefs => PlayerPrefs.values;
-		public static double time;
+		internal static double time;
 		public static bool quit;
 		static readonly List<(double at, Action run, Object owner)> timers = new List<(double, Action, Object)> ();
 

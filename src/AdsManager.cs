@@ -247,9 +247,16 @@ public class AdsManager : MonoBehaviour
 
     public void LoadInterstitial()
     {
+        // Dispose of an unshown unit before it is replaced; a shown one is disposed when it closes.
+        if (interstitialAd != null)
+        {
+            interstitialAd.Dispose();
+        }
+
         // Create the interstitial unit.
         // Note: For best results, load your interstitial ad unit before you need to show it
         interstitialAd = new FbInterstitialAd(FbInt);
+        FbInterstitialAd unit = interstitialAd;
 
         // Set the Mono behavior to receive Unity messages from the native iOS banner ad view.
         interstitialAd.Register(gameObject);
@@ -279,10 +286,10 @@ public class AdsManager : MonoBehaviour
         {
             Debug.Log("Interstitial ad did close.");
             didClose = true;
-            if (interstitialAd != null)
+            if (unit != null)
             {
-                // The closed unit is disposed; LoadInterstitial builds a fresh one.
-                interstitialAd.Dispose();
+                // The closed unit is disposed, even when LoadInterstitial has built a fresh one meanwhile.
+                unit.Dispose();
             }
         };
         interstitialAd.interstitialAdActivityDestroyed = delegate ()
@@ -302,6 +309,8 @@ public class AdsManager : MonoBehaviour
         {
             interstitialAd.Show();
             isLoaded = false;
+            // The shown unit is now its close handler's to dispose.
+            interstitialAd = null;
         }
         // A new unit is requested 5 seconds later whether or not an ad was shown.
         Invoke("LoadInterstitial",5f);

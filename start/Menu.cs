@@ -38,6 +38,7 @@ public static class Menu {
 			["heyzap"] = "heyzap-publisher",
 			["fb-interstitial"] = "fb-interstitial",
 			["fb-banner"] = "fb-banner",
+			["fb-watch"] = "0",
 		};
 		for (int i = 0; i < args.Length; i += 2) {
 			if (i + 1 == args.Length || !options.ContainsKey (args[i].TrimStart ('-')))
@@ -52,6 +53,7 @@ public static class Menu {
 		Engine.Reset (options["prefs"]);
 		SystemInfo.graphicsMemorySize = int.Parse (options["graphics-memory"]);
 		SystemInfo.systemMemorySize = int.Parse (options["system-memory"]);
+		AudienceNetwork.FbInterstitialAd.watchSeconds = float.Parse (options["fb-watch"]);
 		Build (options);
 		var ads = AdsManager.Instance;
 		AdsManager.BannerAtLeft = bool.Parse (options["banner-left"]);

@@ -43,19 +43,23 @@ namespace AudienceNetwork {
 	public class FbInterstitialAd : AdUnit {
 		public Action InterstitialAdDidLoad, InterstitialAdWillLogImpression, InterstitialAdDidClick, interstitialAdDidClose, interstitialAdActivityDestroyed;
 		public Action<string> InterstitialAdDidFailWithError;
+		// How long the player keeps a shown ad open before closing it.
+		public static float watchSeconds;
 
 		public FbInterstitialAd (string placementId) : base (placementId) {
 		}
 		public void LoadAd () => Load (() => InterstitialAdDidLoad?.Invoke (), error => InterstitialAdDidFailWithError?.Invoke (error));
-		// The player closes the ad at once, and its activity ends.
+		// The player closes the ad after watchSeconds of game time, and its activity ends.
 		public void Show () {
 			if (!loaded || disposed)
 				return;
 			loaded = false;
 			Debug.Log ("Facebook interstitial shown: " + id);
 			InterstitialAdWillLogImpression?.Invoke ();
-			interstitialAdDidClose?.Invoke ();
-			interstitialAdActivityDestroyed?.Invoke ();
+			Engine.Schedule (watchSeconds, () => {
+				interstitialAdDidClose?.Invoke ();
+				interstitialAdActivityDestroyed?.Invoke ();
+			});
 		}
 	}
 

@@ -64,6 +64,9 @@ public class AdsTests : MenuTest {
 		Assert.Equal ("Facebook interstitial shown: fb-interstitial\nInterstitial ad logged impression.\nInterstitial ad did close.\nFacebook FbInterstitialAd disposed: fb-interstitial\n", After ("AdsManager.ShowFbInterstitial"));
 		Assert.Empty (After ("wait 5.9"));
 		Assert.Contains ("Interstitial ad loaded.", After ("wait 0.2"));
+		Launch ("--fb-watch", "7");
+		Run ("wait 1", "AdsManager.ShowFbInterstitial", "wait 8");
+		Assert.Equal (new[] { "Facebook interstitial" }, Shown ("AdsManager.ShowFbInterstitial"));
 	}
 
 	[Fact]

@@ -54,9 +54,9 @@ public class main_menu : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 
-		// GetKey is true on every frame the key is held, so these calls repeat until it is
-		// released.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only on the frame the key goes down, so holding it runs these calls
+		// once.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			AdsManager.Instance.Levelquit();
 			quit.SetActive (true);
 		}

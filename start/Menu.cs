@@ -147,11 +147,11 @@ public static class Menu {
 					throw new ArgumentException ("no slider " + words[1]);
 				break;
 			case "key":
-				Engine.Held.Add (Enum.Parse<KeyCode> (words[1]));
+				Engine.Press (Enum.Parse<KeyCode> (words[1]));
+				Wait (words.Length > 2 ? words[2] : "0");
 				break;
 			case "wait":
-				for (var frames = Math.Round (float.Parse (words[1]) / Frame); frames > 1; frames--)
-					Engine.Step (Frame);
+				Wait (words[1]);
 				break;
 			case "rotate":
 				Screen.orientation = Screen.orientation == ScreenOrientation.Portrait ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait;
@@ -174,6 +174,12 @@ public static class Menu {
 		}
 		Engine.Step (Frame);
 		Engine.Held.Clear ();
+	}
+
+	// Frames for that much game time, the last of them the command's own.
+	static void Wait (string seconds) {
+		for (var frames = Math.Round (float.Parse (seconds) / Frame); frames > 1; frames--)
+			Engine.Step (Frame);
 	}
 
 	// Type.method [argument]: a public method of the live component of that type, called as a button calls it.

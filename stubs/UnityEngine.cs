@@ -73,6 +73,7 @@ namespace UnityEngine {
 	public static class Engine {
 		public static readonly List<GameObject> Objects = new List<GameObject> ();
 		public static readonly HashSet<KeyCode> Held = new HashSet<KeyCode> ();
+		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode> ();
 		public static IReadOnlyDictionary<string, object> Prefs => PlayerPrefs.values;
 		internal static double time;
 		public static bool quit;
@@ -87,6 +88,7 @@ namespace UnityEngine {
 			Objects.Clear ();
 			timers.Clear ();
 			Held.Clear ();
+			down.Clear ();
 			time = 0;
 			quit = false;
 			Application.loadedLevel = 0;
@@ -112,6 +114,13 @@ namespace UnityEngine {
 			timers.RemoveAll (due.Contains);
 			foreach (var t in due.Where (t => t.owner is null || t.owner))
 				t.run ();
+			down.Clear ();
+		}
+
+		// A key goes down: held from now on, and down for this frame alone.
+		public static void Press (KeyCode key) {
+			if (Held.Add (key))
+				down.Add (key);
 		}
 
 		internal static List<MonoBehaviour> Behaviours () =>
@@ -201,7 +210,7 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		public static bool GetKey (KeyCode key) => Engine.Held.Contains (key);
+		public static bool GetKeyDown (KeyCode key) => Engine.down.Contains (key);
 	}
 
 	public enum ScreenOrientation {

@@ -50,7 +50,7 @@ public class MainMenuTests : MenuTest {
 	public void EscapeOrQuitsShowTheQuitPanelWithAnAd () {
 		Launch ();
 		var menu = Live<main_menu> ();
-		Assert.Equal (new[] { "Heyzap interstitial" }, Shown ("wait 1", "key Escape"));
+		Assert.Equal (new[] { "Heyzap interstitial" }, Shown ("wait 1", "key Escape 0.5"));
 		Assert.True (menu.quit.activeSelf);
 		menu.main.SetActive (false);
 		Run ("main_menu.wapes");

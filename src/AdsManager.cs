@@ -286,11 +286,8 @@ public class AdsManager : MonoBehaviour
         {
             Debug.Log("Interstitial ad did close.");
             didClose = true;
-            if (unit != null)
-            {
-                // The closed unit is disposed, even when LoadInterstitial has built a fresh one meanwhile.
-                unit.Dispose();
-            }
+            // The closed unit is disposed, even when LoadInterstitial has built a fresh one meanwhile.
+            unit.Dispose();
         };
         interstitialAd.interstitialAdActivityDestroyed = delegate ()
         {

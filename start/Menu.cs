@@ -173,7 +173,6 @@ public static class Menu {
 			Console.WriteLine ("error: " + e.Message);
 		}
 		Engine.Step (Frame);
-		Engine.Held.Clear ();
 	}
 
 	// Frames for that much game time, the last of them the command's own.

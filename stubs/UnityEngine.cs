@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine and UnityEngine.UI): not Unity, only the members that the menu
 // scripts call, run as the engine runs them. The host (the start program, the tests) drives it through Engine:
-// frames on a game clock that only the host advances, the keys held, and a PlayerPrefs file.
+// frames on a game clock that only the host advances, the keys pressed, and a PlayerPrefs file.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -72,7 +72,6 @@ namespace UnityEngine {
 
 	public static class Engine {
 		public static readonly List<GameObject> Objects = new List<GameObject> ();
-		public static readonly HashSet<KeyCode> Held = new HashSet<KeyCode> ();
 		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode> ();
 		public static IReadOnlyDictionary<string, object> Prefs => PlayerPrefs.values;
 		internal static double time;
@@ -87,7 +86,6 @@ namespace UnityEngine {
 			}
 			Objects.Clear ();
 			timers.Clear ();
-			Held.Clear ();
 			down.Clear ();
 			time = 0;
 			quit = false;
@@ -117,11 +115,8 @@ namespace UnityEngine {
 			down.Clear ();
 		}
 
-		// A key goes down: held from now on, and down for this frame alone.
-		public static void Press (KeyCode key) {
-			if (Held.Add (key))
-				down.Add (key);
-		}
+		// A key goes down: down for this frame alone, however long it is held after.
+		public static void Press (KeyCode key) => down.Add (key);
 
 		internal static List<MonoBehaviour> Behaviours () =>
 			Objects.Where (g => g.activeSelf).SelectMany (g => g.components).OfType<MonoBehaviour> ().ToList ();

@@ -55,7 +55,6 @@ public class AdsManager : MonoBehaviour
         // The corner is fixed when the view is built, so BannerAtLeft must be set before this
         // call.
         bannerView = new BannerView(admobID, AdSize.Banner, BannerAtLeft ? GoogleMobileAds.Api.AdPosition.TopLeft : GoogleMobileAds.Api.AdPosition.TopRight);
-        AdSize adSize = new AdSize(300, 250);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
 

@@ -15,7 +15,7 @@ public class AdsManager : MonoBehaviour
     private string Fbbanner;
     BannerView bannerView;
     private static AdsManager _instance;
-    InterstitialAd interstitial;
+    GoogleMobileAds.Api.InterstitialAd interstitial;
     public static bool BannerAtLeft;
     bool showAdmobInsterstitial;
 
@@ -54,7 +54,7 @@ public class AdsManager : MonoBehaviour
     public void initAdmobBanner(string admobID){
         // The corner is fixed when the view is built, so BannerAtLeft must be set before this
         // call.
-        bannerView = new BannerView(admobID, AdSize.Banner, BannerAtLeft ? GoogleMobileAds.Api.AdPosition.TopLeft : GoogleMobileAds.Api.AdPosition.TopRight);
+        bannerView = new BannerView(admobID, GoogleMobileAds.Api.AdSize.Banner, BannerAtLeft ? GoogleMobileAds.Api.AdPosition.TopLeft : GoogleMobileAds.Api.AdPosition.TopRight);
         AdRequest request = new AdRequest.Builder().Build();
         bannerView.LoadAd(request);
 
@@ -90,7 +90,7 @@ public class AdsManager : MonoBehaviour
 
     public void initAdmobInterstitial(string interstitialID){
         // Initialize an InterstitialAd.
-        interstitial = new InterstitialAd(interstitialID);
+        interstitial = new GoogleMobileAds.Api.InterstitialAd(interstitialID);
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
         // Load the interstitial with the request.
@@ -233,14 +233,14 @@ public class AdsManager : MonoBehaviour
 
 
         //////////////////////////fb
-        FbInterstitialAd interstitialAd;
+        AudienceNetwork.InterstitialAd interstitialAd;
     bool isLoaded;
     /// <summary>
     /// didClose separates a normal close from the activity being destroyed without one.
     /// </summary>
     bool didClose;
     AdView adView;
-    private AdPositionFb currentAdViewPosition;
+    private AudienceNetwork.AdPosition currentAdViewPosition;
     private ScreenOrientation currentScreenOrientation;
 
 
@@ -254,8 +254,8 @@ public class AdsManager : MonoBehaviour
 
         // Create the interstitial unit.
         // Note: For best results, load your interstitial ad unit before you need to show it
-        interstitialAd = new FbInterstitialAd(FbInt);
-        FbInterstitialAd unit = interstitialAd;
+        interstitialAd = new AudienceNetwork.InterstitialAd(FbInt);
+        AudienceNetwork.InterstitialAd unit = interstitialAd;
 
         // Set the Mono behavior to receive Unity messages from the native iOS banner ad view.
         interstitialAd.Register(gameObject);
@@ -281,7 +281,7 @@ public class AdsManager : MonoBehaviour
         {
             Debug.Log("Interstitial ad clicked.");
         };
-        interstitialAd.interstitialAdDidClose = delegate ()
+        interstitialAd.InterstitialAdDidClose = delegate ()
         {
             Debug.Log("Interstitial ad did close.");
             didClose = true;
@@ -347,13 +347,13 @@ public class AdsManager : MonoBehaviour
         // Note: For best results, load your banner ad unit beforehand
         // under a different ad placement, then show it from the other placement
         // during an opportune moment in your app (e.g before a new game level)
-        adView = new AdView(Fbbanner, FBAdSize.BANNER_HEIGHT_50);
+        adView = new AdView(Fbbanner, AudienceNetwork.AdSize.BANNER_HEIGHT_50);
 
         // Set the Mono behavior to receive Unity messages from the native iOS banner ad view.
         adView.Register(gameObject);
 
         // Implement delegates to execute when the ad view loads or fails to load.
-        currentAdViewPosition = AudienceNetwork.AdPositionFb.CUSTOM;
+        currentAdViewPosition = AudienceNetwork.AdPosition.CUSTOM;
         adView.AdViewDidLoad = delegate ()
         {
             // Recording the orientation at load lets OnRectTransformDimensionsChange detect a
@@ -382,14 +382,14 @@ public class AdsManager : MonoBehaviour
         // Cycles TOP, then BOTTOM, then CUSTOM, then back to TOP.
         switch (currentAdViewPosition)
         {
-            case AudienceNetwork.AdPositionFb.TOP:
-                setAdViewPosition(AudienceNetwork.AdPositionFb.BOTTOM);
+            case AudienceNetwork.AdPosition.TOP:
+                setAdViewPosition(AudienceNetwork.AdPosition.BOTTOM);
                 break;
-            case AudienceNetwork.AdPositionFb.BOTTOM:
-                setAdViewPosition(AudienceNetwork.AdPositionFb.CUSTOM);
+            case AudienceNetwork.AdPosition.BOTTOM:
+                setAdViewPosition(AudienceNetwork.AdPosition.CUSTOM);
                 break;
-            case AudienceNetwork.AdPositionFb.CUSTOM:
-                setAdViewPosition(AudienceNetwork.AdPositionFb.TOP);
+            case AudienceNetwork.AdPosition.CUSTOM:
+                setAdViewPosition(AudienceNetwork.AdPosition.TOP);
                 break;
         }
     }
@@ -405,21 +405,21 @@ public class AdsManager : MonoBehaviour
         }
     }
 
-    private void setAdViewPosition(AudienceNetwork.AdPositionFb adPosition)
+    private void setAdViewPosition(AudienceNetwork.AdPosition adPosition)
     {
         switch (adPosition)
         {
-            case AudienceNetwork.AdPositionFb.TOP:
-                adView.Show(AudienceNetwork.AdPositionFb.TOP);
-                currentAdViewPosition = AudienceNetwork.AdPositionFb.TOP;
+            case AudienceNetwork.AdPosition.TOP:
+                adView.Show(AudienceNetwork.AdPosition.TOP);
+                currentAdViewPosition = AudienceNetwork.AdPosition.TOP;
                 break;
-            case AudienceNetwork.AdPositionFb.BOTTOM:
-                adView.Show(AudienceNetwork.AdPositionFb.BOTTOM);
-                currentAdViewPosition = AudienceNetwork.AdPositionFb.BOTTOM;
+            case AudienceNetwork.AdPosition.BOTTOM:
+                adView.Show(AudienceNetwork.AdPosition.BOTTOM);
+                currentAdViewPosition = AudienceNetwork.AdPosition.BOTTOM;
                 break;
-            case AudienceNetwork.AdPositionFb.CUSTOM:
+            case AudienceNetwork.AdPosition.CUSTOM:
                 adView.Show(100d);
-                currentAdViewPosition = AudienceNetwork.AdPositionFb.CUSTOM;
+                currentAdViewPosition = AudienceNetwork.AdPosition.CUSTOM;
                 break;
         }
     }

@@ -53,7 +53,7 @@ public static class Menu {
 		Engine.Reset (options["prefs"]);
 		SystemInfo.graphicsMemorySize = int.Parse (options["graphics-memory"]);
 		SystemInfo.systemMemorySize = int.Parse (options["system-memory"]);
-		AudienceNetwork.FbInterstitialAd.watchSeconds = float.Parse (options["fb-watch"]);
+		AudienceNetwork.InterstitialAd.watchSeconds = float.Parse (options["fb-watch"]);
 		Build (options);
 		var ads = AdsManager.Instance;
 		AdsManager.BannerAtLeft = bool.Parse (options["banner-left"]);

@@ -1,17 +1,17 @@
-// Stand-in for the Facebook Audience Network SDK: only the members that AdsManager calls, under the names it
-// calls them. No network and no canned fill: a unit with an empty placement id fails to load, any other loads,
-// one second of game time after LoadAd. Dispose ends a unit.
+// Stand-in for the Facebook Audience Network SDK: only the members that AdsManager calls. No network and no
+// canned fill: a unit with an empty placement id fails to load, any other loads, one second of game time after
+// LoadAd. Dispose ends a unit.
 using System;
 using UnityEngine;
 
 namespace AudienceNetwork {
-	public enum AdPositionFb {
+	public enum AdPosition {
 		TOP,
 		BOTTOM,
 		CUSTOM
 	}
 
-	public enum FBAdSize {
+	public enum AdSize {
 		BANNER_HEIGHT_50
 	}
 
@@ -40,13 +40,13 @@ namespace AudienceNetwork {
 		}
 	}
 
-	public class FbInterstitialAd : AdUnit {
-		public Action InterstitialAdDidLoad, InterstitialAdWillLogImpression, InterstitialAdDidClick, interstitialAdDidClose, interstitialAdActivityDestroyed;
+	public class InterstitialAd : AdUnit {
+		public Action InterstitialAdDidLoad, InterstitialAdWillLogImpression, InterstitialAdDidClick, InterstitialAdDidClose, interstitialAdActivityDestroyed;
 		public Action<string> InterstitialAdDidFailWithError;
 		// How long the player keeps a shown ad open before closing it.
 		public static float watchSeconds;
 
-		public FbInterstitialAd (string placementId) : base (placementId) {
+		public InterstitialAd (string placementId) : base (placementId) {
 		}
 		public void LoadAd () => Load (() => InterstitialAdDidLoad?.Invoke (), error => InterstitialAdDidFailWithError?.Invoke (error));
 		// The player closes the ad after watchSeconds of game time, and its activity ends.
@@ -57,7 +57,7 @@ namespace AudienceNetwork {
 			Debug.Log ("Facebook interstitial shown: " + id);
 			InterstitialAdWillLogImpression?.Invoke ();
 			Engine.Schedule (watchSeconds, () => {
-				interstitialAdDidClose?.Invoke ();
+				InterstitialAdDidClose?.Invoke ();
 				interstitialAdActivityDestroyed?.Invoke ();
 			});
 		}
@@ -68,13 +68,13 @@ namespace AudienceNetwork {
 		public Action<string> AdViewDidFailWithError;
 		bool seen;
 
-		public AdView (string placementId, FBAdSize size) : base (placementId) {
+		public AdView (string placementId, AdSize size) : base (placementId) {
 		}
 		// A disposed view tests false.
 		public static implicit operator bool (AdView view) => view != null && !view.disposed;
 		public void LoadAd () => Load (() => AdViewDidLoad?.Invoke (), error => AdViewDidFailWithError?.Invoke (error));
 		public void Show (double y) => Draw ("y " + y);
-		public void Show (AdPositionFb position) => Draw (position.ToString ());
+		public void Show (AdPosition position) => Draw (position.ToString ());
 
 		void Draw (string at) {
 			if (!loaded || disposed)

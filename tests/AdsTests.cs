@@ -61,7 +61,7 @@ public class AdsTests : MenuTest {
 	public void FacebookInterstitialIsShownDisposedAndLoadedAgainFiveSecondsLater () {
 		Launch ();
 		Assert.Contains ("Interstitial ad loaded.", After ("wait 1"));
-		Assert.Equal ("Facebook interstitial shown: fb-interstitial\nInterstitial ad logged impression.\nInterstitial ad did close.\nFacebook FbInterstitialAd disposed: fb-interstitial\n", After ("AdsManager.ShowFbInterstitial"));
+		Assert.Equal ("Facebook interstitial shown: fb-interstitial\nInterstitial ad logged impression.\nInterstitial ad did close.\nFacebook InterstitialAd disposed: fb-interstitial\n", After ("AdsManager.ShowFbInterstitial"));
 		Assert.Empty (After ("wait 5.9"));
 		Assert.Contains ("Interstitial ad loaded.", After ("wait 0.2"));
 		Launch ("--fb-watch", "7");
@@ -112,6 +112,6 @@ public class AdsTests : MenuTest {
 		Launch ();
 		Run ("wait 1");
 		Object.Destroy (AdsManager.Instance.gameObject);
-		Assert.EndsWith ("Facebook FbInterstitialAd disposed: fb-interstitial\nInterstitialAdTest was destroyed!\nFacebook AdView disposed: fb-banner\nAdViewTest was destroyed!\n", Output);
+		Assert.EndsWith ("Facebook InterstitialAd disposed: fb-interstitial\nInterstitialAdTest was destroyed!\nFacebook AdView disposed: fb-banner\nAdViewTest was destroyed!\n", Output);
 	}
 }
